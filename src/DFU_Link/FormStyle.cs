@@ -929,11 +929,10 @@ namespace DFU_Link
         [Category("Style")]
         public Color TitleBarColorTop { get => title_bar_color_top; set { title_bar_color_top = value; ReDrawWindow(); } }
         /// <summary>
-        /// Unlike TitleBarColorTop, this setter does not repaint, so the new colour appears at the
-        /// next paint.
+        /// Like TitleBarColorTop, this setter repaints at once.
         /// </summary>
         [Category("Style")]
-        public Color TitleBarColorBottom { get => title_bar_color_bottom; set => title_bar_color_bottom = value; }
+        public Color TitleBarColorBottom { get => title_bar_color_bottom; set { title_bar_color_bottom = value; ReDrawWindow(); } }
 
         /// <summary>
         /// These three setters repaint at once. Each flag controls both the drawing and the hover
