@@ -105,6 +105,10 @@ namespace Tests
             {
                 form.ClickAt(200, 15);
                 Assert.False(form.IsDisposed);
+                form.ControlClose = false;
+                form.ClickAt(385, 15);
+                Assert.False(form.IsDisposed, "no close button, no close");
+                form.ControlClose = true;
                 form.ClickAt(385, 15);
                 Assert.True(form.IsDisposed);
             }

@@ -501,7 +501,7 @@ namespace DFU_Link
             var x = this.PointToClient(Cursor.Position).X;
             var y = this.PointToClient(Cursor.Position).Y;
 
-            if (x > 0 && y <= 30 && (x > this.Width - 30))
+            if (control_close && x > 0 && y <= 30 && (x > this.Width - 30))
             {
                 Close();
             }
@@ -690,7 +690,8 @@ namespace DFU_Link
             // 清空图面
             e.Graphics.Clear(this.BackColor);
             // 自定义背景样式
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), new RectangleF(0, 0, Width, Height));
+            using (SolidBrush background = new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(background, new RectangleF(0, 0, Width, Height));
 
             // These DWM calls run on every paint while composition is on, extending the frame by
             // one pixel on each side.
@@ -741,6 +742,7 @@ namespace DFU_Link
         {
             Rectangle bounds = new Rectangle(0, 0, 30, 30);
 
+            ButtonClose?.Dispose();
             ButtonClose = new Bitmap(bounds.Width, bounds.Height, PixelFormat.Format32bppArgb);
 
             using (Graphics g = Graphics.FromImage(ButtonClose))
@@ -774,6 +776,7 @@ namespace DFU_Link
         {
             Rectangle bounds = new Rectangle(0, 0, 30, 30);
 
+            ButtonMaximizeRestore?.Dispose();
             ButtonMaximizeRestore = new Bitmap(bounds.Width, bounds.Height, PixelFormat.Format32bppArgb);
 
             using (Graphics g = Graphics.FromImage(ButtonMaximizeRestore))
@@ -815,6 +818,7 @@ namespace DFU_Link
         {
             Rectangle bounds = new Rectangle(0, 0, 30, 30);
 
+            ButtonMinimize?.Dispose();
             ButtonMinimize = new Bitmap(bounds.Width, bounds.Height, PixelFormat.Format32bppArgb);
 
             using (Graphics g = Graphics.FromImage(ButtonMinimize))
@@ -857,9 +861,10 @@ namespace DFU_Link
         {
             e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
 
-            e.Graphics.DrawRectangle(
-                new Pen(border_color, 1),
-                new Rectangle(0, 0, Width - 1, Height - 1));
+            using (Pen pen = new Pen(border_color, 1))
+                e.Graphics.DrawRectangle(
+                    pen,
+                    new Rectangle(0, 0, Width - 1, Height - 1));
         }
 
         /// <summary>
@@ -877,13 +882,12 @@ namespace DFU_Link
 
             var bounds = new Rectangle(0, 0, Width - 1, 30);
 
-            LinearGradientBrush title_bar_brush = new LinearGradientBrush(
+            using (LinearGradientBrush title_bar_brush = new LinearGradientBrush(
                 bounds,
                 title_bar_color_top,
                 title_bar_color_bottom,
-                90F);
-
-            e.Graphics.FillRectangle(title_bar_brush, bounds);
+                90F))
+                e.Graphics.FillRectangle(title_bar_brush, bounds);
 
             using (Font font = new Font("Calibri", 16f, FontStyle.Regular, GraphicsUnit.Pixel))
             using (SolidBrush brush = new SolidBrush(title_bar_text_color))

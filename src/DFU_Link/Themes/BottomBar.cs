@@ -142,17 +142,16 @@ namespace DFU_Link.Themes
             //Vérifications
             if (control_grip_resize)
             {
-                // Gives the parent the frame's width and height as its Width and Height and
-                // redraws it at once. It then clears OnRectangle so a later click without a drag
-                // changes nothing. Any exception from the size change is shown in a message box
+                // Gives the parent the frame's width and height as its ClientSize (the frame runs
+                // from the parent's client origin) and redraws it at once. It then clears
+                // OnRectangle so a later click without a drag changes nothing. Any exception from the size change is shown in a message box
                 // instead of leaving the mouse handler.
                 try
                 {
                     //Objets
                     Control p = Parent;
                     if (OnRectangle.IsEmpty || p == null) return;
-                    p.Width = OnRectangle.Width;
-                    p.Height = OnRectangle.Height;
+                    p.ClientSize = OnRectangle.Size;
                     p.Refresh();
                     OnRectangle = new Rectangle(0, 0, 0, 0);
                 }
@@ -272,9 +271,9 @@ namespace DFU_Link.Themes
             // edge and BackgroundColorBottom at the bottom.
             base.OnPaint(e);
             //Objetos - Objects
-            LinearGradientBrush Gradient = new LinearGradientBrush(ClientRectangle, backgroundColor_color_top, backgroundColor_color_bottom, 90f);
-            //Fondo 
-            e.Graphics.FillRectangle(Gradient, ClientRectangle);
+            using (LinearGradientBrush Gradient = new LinearGradientBrush(ClientRectangle, backgroundColor_color_top, backgroundColor_color_bottom, 90f))
+                //Fondo 
+                e.Graphics.FillRectangle(Gradient, ClientRectangle);
             using (Pen p = new Pen(border_color)){
                 //Left
                 using (Pen p2 = new Pen(border_color, border_left)){
