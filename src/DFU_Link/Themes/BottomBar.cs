@@ -144,8 +144,8 @@ namespace DFU_Link.Themes
             {
                 // Gives the parent the frame's width and height as its ClientSize (the frame runs
                 // from the parent's client origin) and redraws it at once. It then clears
-                // OnRectangle so a later click without a drag changes nothing. Any exception from the size change is shown in a message box
-                // instead of leaving the mouse handler.
+                // OnRectangle so a later click without a drag changes nothing. Any exception from
+                // the size change is shown in a message box instead of leaving the mouse handler.
                 try
                 {
                     //Objets
