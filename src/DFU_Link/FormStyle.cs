@@ -175,7 +175,7 @@ namespace DFU_Link
 
         Point Maximize_RestorePosition = new Point(0, 0);
 
-        SizeF Maximize_RestoreeSize = new SizeF(0, 0);
+        SizeF Maximize_RestoreSize = new SizeF(0, 0);
 
         Point MinimizePosition = new Point(0, 0);
 
@@ -442,24 +442,24 @@ namespace DFU_Link
 
                 if (control_minimize)
                 {
-                    // xx and yy are the distances from the right edge to the minimize strip's left
-                    // and right sides. The close slot is always counted whether or not
-                    // control_close is set, which matches where DrawMinimize puts the image: 90 to
-                    // 60 with maximize shown, 60 to 30 without.
-                    int xx = 0; int yy = 0;
+                    // strip_left and strip_right are the distances from the right edge to the
+                    // minimize strip's left and right sides. The close slot is always counted
+                    // whether or not control_close is set, which matches where DrawMinimize puts
+                    // the image: 90 to 60 with maximize shown, 60 to 30 without.
+                    int strip_left = 0; int strip_right = 0;
 
                     if (control_maximize_restore)
                     {
-                        xx = 30 * 3;
-                        yy = 30 * 2;
+                        strip_left = 30 * 3;
+                        strip_right = 30 * 2;
                     }
                     else
                     {
-                        xx = 30 * 2;
-                        yy = 30;
+                        strip_left = 30 * 2;
+                        strip_right = 30;
                     }
 
-                    if (x > 0 && y <= 30 && (x > this.Width - xx && x < this.Width - yy))
+                    if (x > 0 && y <= 30 && (x > this.Width - strip_left && x < this.Width - strip_right))
                     {
                         minimize_over = true;
                         if (ControlBoxColor_Minimize == Color.Transparent)
@@ -529,20 +529,20 @@ namespace DFU_Link
 
             if (control_minimize)
             {
-                int xx = 0; int yy = 0;
+                int strip_left = 0; int strip_right = 0;
 
                 if (control_maximize_restore)
                 {
-                    xx = 30 * 3;
-                    yy = 30 * 2;
+                    strip_left = 30 * 3;
+                    strip_right = 30 * 2;
                 }
                 else
                 {
-                    xx = 30 * 2;
-                    yy = 30;
+                    strip_left = 30 * 2;
+                    strip_right = 30;
                 }
 
-                if (x > 0 && y <= 30 && (x > this.Width - xx && x < this.Width - yy))
+                if (x > 0 && y <= 30 && (x > this.Width - strip_left && x < this.Width - strip_right))
                 {
                     WindowState = FormWindowState.Minimized;
                 }
@@ -892,9 +892,6 @@ namespace DFU_Link
             using (Font font = new Font("Calibri", 16f, FontStyle.Regular, GraphicsUnit.Pixel))
             using (SolidBrush brush = new SolidBrush(title_bar_text_color))
             {
-                StringFormat stringFormat = new StringFormat();
-                stringFormat.LineAlignment = StringAlignment.Far;
-                stringFormat.Alignment = StringAlignment.Center;
                 e.Graphics.DrawString(Text, font, brush, new RectangleF(10, 5, Width - 100, 100), StringFormat.GenericDefault);
             }
             e.Graphics.Flush();
