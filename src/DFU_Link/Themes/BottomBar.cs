@@ -73,9 +73,7 @@ namespace DFU_Link.Themes
             base.OnMouseDown(e);
                 Control p = Parent;
                 if (control_grip_resize){
-                    int x = PointToClient(Cursor.Position).X;
-                    int y = PointToClient(Cursor.Position).Y;
-                    Point PointPosition = new Point(x, y);
+                    Point PointPosition = PointToClient(Cursor.Position);
                     // The grip area is the bottom-right 15 by 15 pixels: on a 200 by 30 bar the
                     // press must land at X of at least 185 and Y of at least 15.
                     if (e.Button == MouseButtons.Left && PointPosition.X >= Width - 15 && PointPosition.Y >= Height - 15 && p != null){
@@ -98,22 +96,21 @@ namespace DFU_Link.Themes
                 if (point.X >= Width - 15 && point.Y >= Height - 15){
                     Cursor.Current = Cursors.SizeNWSE;
                 }
-                // Each step draws the old OnRectangle again to erase it, then draws the new one;
-                // inside the block, Width and Height are locals that hide the control's own
-                // properties. Example: StartPoint at screen (100, 50) and the cursor at screen
-                // (500, 350) give a 400 by 300 frame.
+                // Each step draws the old OnRectangle again to erase it, then draws the new one.
+                // Example: StartPoint at screen (100, 50) and the cursor at screen (500, 350) give
+                // a 400 by 300 frame.
                 if (IsDrag){
                     //Vider buffer | Clear buffer
                     ControlPaint.DrawReversibleFrame(OnRectangle, BackColor, FrameStyle.Dashed);
                     {
                         //Convertir point local en point screen (coordonnées globales)
-                        Point PointToScreen = this.PointToScreen(new Point(e.X, e.Y));
+                        Point ScreenPoint = this.PointToScreen(new Point(e.X, e.Y));
                         //Définir largeur
-                        int Width = PointToScreen.X - StartPoint.X;
+                        int FrameWidth = ScreenPoint.X - StartPoint.X;
                         //Définir hauteur
-                        int Height = PointToScreen.Y - StartPoint.Y;
+                        int FrameHeight = ScreenPoint.Y - StartPoint.Y;
                         //Définir rectangle 
-                        OnRectangle = new Rectangle(StartPoint.X, StartPoint.Y, Width, Height);
+                        OnRectangle = new Rectangle(StartPoint.X, StartPoint.Y, FrameWidth, FrameHeight);
                     }
                     //Appliquer rectangle
                     ControlPaint.DrawReversibleFrame(OnRectangle, BackColor, FrameStyle.Dashed);
@@ -125,7 +122,6 @@ namespace DFU_Link.Themes
         {
             base.OnMouseUp(e);
             if (control_grip_resize){
-                Point point = new Point(e.X, e.Y);
                 // Runs on any release while the grip is on, not only after a drag; EventResize
                 // does nothing while OnRectangle is still empty.
                 IsDrag = false;
@@ -274,47 +270,44 @@ namespace DFU_Link.Themes
             using (LinearGradientBrush Gradient = new LinearGradientBrush(ClientRectangle, backgroundColor_color_top, backgroundColor_color_bottom, 90f))
                 //Fondo 
                 e.Graphics.FillRectangle(Gradient, ClientRectangle);
-            using (Pen p = new Pen(border_color)){
-                //Left
-                using (Pen p2 = new Pen(border_color, border_left)){
-                    // In GDI+ a pen of width zero still draws one pixel, so each side is checked
-                    // first; the pen width equals the border value, and the line runs along the
-                    // outermost pixel column or row.
-                    if (border_left > 0)
-                    {
-                        int h = ClientSize.Height - 1;
-                        e.Graphics.DrawLine(p2, 0, h, 0, 0);
-                    }
-
+            //Left
+            using (Pen left_pen = new Pen(border_color, border_left)){
+                // In GDI+ a pen of width zero still draws one pixel, so each side is checked
+                // first; the pen width equals the border value, and the line runs along the
+                // outermost pixel column or row.
+                if (border_left > 0)
+                {
+                    int h = ClientSize.Height - 1;
+                    e.Graphics.DrawLine(left_pen, 0, h, 0, 0);
                 }
 
-                using (Pen p3 = new Pen(border_color, border_right)){
-                    if (border_right > 0)
-                    {
-                        // Width minus one is the last pixel column inside the client area; the
-                        // bottom edge uses Height minus one the same way.
-                        int x = ClientSize.Width - 1;
-                        e.Graphics.DrawLine(p3, x, 0, x, ClientSize.Height - 1);
-                    }
+            }
+
+            using (Pen right_pen = new Pen(border_color, border_right)){
+                if (border_right > 0)
+                {
+                    // Width minus one is the last pixel column inside the client area; the
+                    // bottom edge uses Height minus one the same way.
+                    int x = ClientSize.Width - 1;
+                    e.Graphics.DrawLine(right_pen, x, 0, x, ClientSize.Height - 1);
+                }
+            }
+
+            using (Pen top_pen = new Pen(border_color, border_top)){
+                if (border_top > 0)
+                {
+                    int y = 0;
+                    e.Graphics.DrawLine(top_pen, ClientSize.Width - 1, y, 0, y);
                 }
 
-                using (Pen p4 = new Pen(border_color, border_top)){
-                    if (border_top > 0)
-                    {
-                        int y = 0;
-                        e.Graphics.DrawLine(p4, ClientSize.Width - 1, y, 0, y);
-                    }
+            }
 
+            using (Pen bottom_pen = new Pen(border_color, border_bottom)){
+                if (border_bottom > 0)
+                {
+                    int y = ClientSize.Height - 1;
+                    e.Graphics.DrawLine(bottom_pen, ClientSize.Width - 1, y, 0, y);
                 }
-
-                using (Pen p5 = new Pen(border_color, border_bottom)){
-                    if (border_bottom > 0)
-                    {
-                        int y = ClientSize.Height - 1;
-                        e.Graphics.DrawLine(p5, ClientSize.Width - 1, y, 0, y);
-                    }
-                }
-
             }
             // The grip is painted last so it sits above the gradient and the borders.
             if (control_grip_resize)
